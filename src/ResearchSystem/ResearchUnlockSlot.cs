@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ResearchUnlockSlot : MonoBehaviour
+{
+    public void unlock()
+    {
+        gameObject.AddComponent<Slot>();
+        GetComponent<Image>().color = new Color(1, 1, 1, 1);
+        Destroy(transform.GetChild(0).gameObject);
+    }
+}

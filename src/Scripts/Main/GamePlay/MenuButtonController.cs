@@ -1,0 +1,30 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.SceneManagement;
+
+public class MenuButtonController : MonoBehaviour {
+
+    AsyncOperation asyncLoad;
+
+    void Start () {
+		StartCoroutine (LoadYourAsyncScene ());
+	}
+
+	public void loadGameScene(){
+        SounManager.playButton2Sound();
+        asyncLoad.allowSceneActivation = true;
+	}
+
+	IEnumerator LoadYourAsyncScene()
+	{
+		// The Application loads the Scene in the background as the current Scene runs.
+		// This is particularly good for creating loading screens.
+		asyncLoad = SceneManager.LoadSceneAsync (2);
+		asyncLoad.allowSceneActivation = false;
+		// Wait until the asynchronous scene fully loads
+		while (!asyncLoad.isDone)
+		{
+			yield return null;
+		}
+	}
+}
