@@ -30,3 +30,10 @@ public enum GameGoal
     Food,
     Year
 }
+
+public enum Scenes
+{
+    SplashScene,
+    MenuScene,
+    GameScene
+}
