@@ -26,5 +26,12 @@ static class Play
 
     public static string Do(params string[] commands) => string.Concat(commands.Select(Player.Do));
 
+    // Lets game time pass until the year comes, and shows the screen a frame later (the message box's next frame).
+    public static string UntilYear(int year)
+    {
+        while (Game.RealTime < year) Do("wait 0.1");
+        return Do("wait 0.1", "show");
+    }
+
     public static string Id(Component c) => "#" + c.gameObject.GetInstanceID();
 }
