@@ -39,6 +39,10 @@ public class DragHandler : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
         itemBeingDragged = null;
         GetComponent<CanvasGroup>().blocksRaycasts = true;
         transform.position = startPosition;
+        if (transform.parent.GetComponent<Slot>() == null)
+        {
+            transform.SetParent(startParent, false);
+        }
         if (transform.parent != startParent)
         {
             transform.position = startPosition;
