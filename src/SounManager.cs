@@ -91,6 +91,9 @@ public class SounManager : MonoBehaviour
     }
     public static void playProgressSound()
     {
+        Instance.ad.clip = Instance.ProgressCom;
+        Instance.ad.Play();
+
     }
     public static void playHeartBtnSound()
     {
