@@ -155,12 +155,11 @@ public static class Player
         var training = Add<TrainPanel>("TrainPanel", center);
         var t = training.gameObject;
         Set(training, "trainButton", train, "goodSlot", Slot("GoodSlot", t), "normalSlot", Slot("NormalSlot", t),
-            "goodBtn", OnClick(Add<Text>("Text", Add("GoodBtn", t)).transform.parent.gameObject, training, "clickGoodBtn"),
-            "normalBtn", OnClick(Add<Text>("Text", Add("NormalBtn", t)).transform.parent.gameObject, training, "clickNormalBtn"),
+            "goodBtn", OnClick(Labelled("GoodBtn", t), training, "clickGoodBtn"),
+            "normalBtn", OnClick(Labelled("NormalBtn", t), training, "clickNormalBtn"),
             "goodSlider", Add<Slider>("GoodSlider", t), "normalSlider", Add<Slider>("NormalSlider", t),
             "goodtxt", Add<Text>("GoodText", t), "normaltxt", Add<Text>("NormalText", t));
-        t.transform.Find("GoodSlider").gameObject.SetActive(false);
-        t.transform.Find("NormalSlider").gameObject.SetActive(false);
+        foreach (var slider in t.GetComponentsInChildren<Slider>()) slider.gameObject.SetActive(false);
 
         var study = Add<ResearchPanel>("ResearchPanel", center);
         var r = study.gameObject;
@@ -176,7 +175,7 @@ public static class Player
 
         var popup = Add<PopupPanel>("PopupPanel", canvas);
         popup.content = Add<Text>("Content", popup.gameObject);
-        popup.button = Add<Text>("Text", OnClick(Add("Close", popup.gameObject), popup, "closeBtnClicked").gameObject);
+        popup.button = OnClick(Labelled("Close", popup.gameObject), popup, "closeBtnClicked").GetComponentInChildren<Text>();
         popup.gameObject.SetActive(false);
         var pause = Add<PausePanel>("PausePanel", canvas);
         OnClick(Add("Close", pause.gameObject), pause, "closeBtnClicked");
@@ -196,9 +195,8 @@ public static class Player
         Resources.Add("Person", person);
         Resources.Add("Slot_Empty", Slot("Slot_Empty", null).gameObject);
         var unlock = Add<Image>("Slot_Unlock").gameObject;
-        var unlocker = Add<UnlockSlot>("Unlock", unlock);
+        var unlocker = Labelled("Unlock", unlock).AddComponent<UnlockSlot>();
         OnClick(unlocker.gameObject, unlocker, "tryUnlock");
-        Add<Text>("Text", unlocker.gameObject);
         Resources.Add("Slot_Unlock", unlock);
     }
 
@@ -211,6 +209,14 @@ public static class Player
     }
 
     static T Add<T>(string name, GameObject parent = null) where T : Component => Add(name, parent).AddComponent<T>();
+
+    // An object with a Text child, as a button with its label.
+    static GameObject Labelled(string name, GameObject parent)
+    {
+        var go = Add(name, parent);
+        Add<Text>("Text", go);
+        return go;
+    }
 
     static Slot Slot(string name, GameObject parent)
     {
