@@ -1,6 +1,6 @@
-// Plays the part of the Unity host, which can't be had here: lays out in code the scenes (0 Splash, 1 Menu,
-// 2 Game) and the prefabs that the game's scripts look up, loads scene 0, shows the screen as text and takes
-// typed commands: show, click X, drag X Y, wait S, quit. The engine stand-in (stubs/UnityEngine) runs the frames.
+// Stand-in for the Unity engine as the host of the game, which can't be had here: it plays the Unity player's
+// part. It lays out in code the scenes (0 Splash, 1 Menu, 2 Game) and the prefabs that the game's scripts look up,
+// loads scene 0, shows the screen as text and takes typed commands: show, click X, drag X Y, wait S, quit.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
