@@ -75,7 +75,7 @@ public static class Player
 
     static string Show()
     {
-        var screen = new StringBuilder();
+        StringBuilder screen = new StringBuilder(), sounds = new StringBuilder();
         foreach (var (go, depth) in Screen())
         {
             screen.Append(' ', depth * 2).Append($"#{go.GetInstanceID()} {go.name}");
@@ -88,11 +88,10 @@ public static class Player
             if (go.GetComponent<Slider>() is Slider slider)
                 screen.Append(FormattableString.Invariant($" [slider {slider.value:0.00}]"));
             screen.AppendLine();
-        }
-        foreach (var (go, _) in Screen())
             if (go.GetComponent<AudioSource>() is AudioSource audio && audio.isPlaying)
-                screen.AppendLine($"sound: {go.name} plays {audio.clip.name}{(audio.loop ? " (loop)" : "")}");
-        return screen.ToString();
+                sounds.AppendLine($"sound: {go.name} plays {audio.clip.name}{(audio.loop ? " (loop)" : "")}");
+        }
+        return screen.Append(sounds).ToString();
     }
 
     static string Hex(Color c) => "#" + string.Concat(new[] { c.r, c.g, c.b, c.a }.Select(v => ((int)Math.Round(v * 255)).ToString("X2")));

@@ -7,8 +7,6 @@ using Random = UnityEngine.Random;
 
 public class PanelTests
 {
-    static Slot FreeSlot() => GameObject.Find("LeftPanel").GetComponentsInChildren<Slot>().First(s => !s.HasItem());
-
     [Fact]
     public void AGrownCoupleHasAChildOfTheNextGenerationWhenTheHeartFillsTheBar()
     {
@@ -30,12 +28,12 @@ public class PanelTests
         Assert.Contains("plays Birth\n", screen);
         Assert.DoesNotContain(" Heart", screen);
 
-        screen = Play.Do($"drag {Play.Id(child)} {Play.Id(FreeSlot())}", "click Heart", "show");
+        screen = Play.Do($"drag {Play.Id(child)} {Play.Id(Play.FreeSlot())}", "click Heart", "show");
         Assert.Contains("Content \"Population Full!\"", screen);
         Play.Do("click Close", "click Unlock");
         Play.UntilYear(game.RealTime + 10);
         var (parent, slot) = child.Sex == Sex.male ? (woman, "CoupleSlot2") : (man, "CoupleSlot1");
-        screen = Play.Do($"drag {Play.Id(parent)} {Play.Id(FreeSlot())}", $"drag {Play.Id(child)} {slot}", "click Heart", "show");
+        screen = Play.Do($"drag {Play.Id(parent)} {Play.Id(Play.FreeSlot())}", $"drag {Play.Id(child)} {slot}", "click Heart", "show");
         Assert.Contains("Content \"People with the Same Sex Cannot Marry !!\"", screen);
         Assert.Equal(3, game.PeopleList.Count);
     }

@@ -36,7 +36,7 @@ public class PeopleTests
     {
         Play.NewGame();
         var (person, other) = (Play.Game.PeopleList[0], Play.Game.PeopleList[1]);
-        var empty = GameObject.Find("LeftPanel").GetComponentsInChildren<Slot>().First(s => !s.HasItem());
+        var empty = Play.FreeSlot();
         var screen = Play.Do($"drag {Play.Id(person)} {Play.Id(empty)}", "show");
         Assert.Same(empty.transform, person.transform.parent);
         Assert.Contains("sound: SounManager plays Drag", screen);

@@ -33,5 +33,7 @@ static class Play
         return Do("wait 0.1", "show");
     }
 
+    public static Slot FreeSlot() => GameObject.Find("LeftPanel").GetComponentsInChildren<Slot>().First(s => !s.HasItem());
+
     public static string Id(Component c) => "#" + c.gameObject.GetInstanceID();
 }
