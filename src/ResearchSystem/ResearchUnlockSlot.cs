@@ -7,6 +7,6 @@ public class ResearchUnlockSlot : MonoBehaviour
     {
         gameObject.AddComponent<Slot>();
         GetComponent<Image>().color = new Color(1, 1, 1, 1);
-        Destroy(transform.GetChild(0).gameObject);
+        DestroyImmediate(transform.GetChild(0).gameObject);
     }
 }

@@ -36,6 +36,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original as GameObject) as T;
         public static void Destroy(Object obj) => Engine.dying.Add(obj as GameObject);
+        public static void DestroyImmediate(Object obj) => Engine.Kill(obj as GameObject);
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
     }
 

@@ -114,9 +114,20 @@ public class PanelTests
         Play.Do("click Close");
         Play.UntilYear(10);
 
+        // Reopening the panel and research unlocking slots mid-hunt leave a hunt at two seconds.
+        Play.Do($"drag {Play.Id(hunter)} HuntSlot", "click Train", "click Hunt");
+        RewardManager.Instance.unlockHuntPantl();
+        Play.Do("click Close");
+        RewardManager.Instance.unlockHuntPantl();
+        Play.Do("click Close");
+        var slider = GameObject.Find("HuntSlider1").GetComponent<Image>();
+        float fill = slider.fillAmount;
+        Play.Do("wait 1");
+        Assert.Equal(fill + 0.5f, slider.fillAmount, 0.02f);
+
         int food = game.MeatStorage;
         Random.InitState(0);
-        var screen = Play.Do($"drag {Play.Id(hunter)} HuntSlot", "wait 4.5", "show");
+        var screen = Play.Do("wait 4.5", "show");
         Assert.Contains($"{hunter.Name} just found <color=cyan>a huge amount of  meat</color> !", screen);
         Assert.True(game.MeatStorage > food + 800);
         Assert.DoesNotContain("\"Gain/Yr | 0\"", screen);

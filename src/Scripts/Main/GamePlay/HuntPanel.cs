@@ -18,6 +18,7 @@ public class HuntPanel : MonoBehaviour
     // Use this for initialization
     public void init()
     {
+        StopAllCoroutines();
         StartCoroutine(hunting());
     }
 
@@ -90,7 +91,6 @@ public class HuntPanel : MonoBehaviour
                 {
                     sliders[slots.IndexOf(s)].fillAmount = 0f;
                 }
-                yield return null;
             }
 
             yield return null;
