@@ -91,6 +91,7 @@ public class TrainPanel : MonoBehaviour
             return;
         }
 
+        GameController.Instance.MeatStorage -= GOOD_TRAIN_PRICE;
         StartCoroutine(startGoodTrain());
     }
 
@@ -104,6 +105,7 @@ public class TrainPanel : MonoBehaviour
             return;
         }
 
+        GameController.Instance.MeatStorage -= NORMAL_TRAIN_PRICE;
         StartCoroutine(startNormalTrain());
     }
 
@@ -125,6 +127,14 @@ public class TrainPanel : MonoBehaviour
         float timer = 0;
         while (timer < normalTrainDuration)
         {
+            //break if the training people is removed
+            if (normalSlot.HasItem() == false)
+            {
+                normalBtn.gameObject.SetActive(true);
+                normalSlider.gameObject.SetActive(false);
+                yield break;
+            }
+
             timer += Time.deltaTime * Constants.GAME_SPEED;
 
             normalSlider.value = timer / normalTrainDuration;
@@ -148,6 +158,14 @@ public class TrainPanel : MonoBehaviour
         float timer = 0;
         while (timer < goodTrainDuration)
         {
+            //break if the training people is removed
+            if (goodSlot.HasItem() == false)
+            {
+                goodBtn.gameObject.SetActive(true);
+                goodSlider.gameObject.SetActive(false);
+                yield break;
+            }
+
             timer += Time.deltaTime * Constants.GAME_SPEED;
 
             goodSlider.value = timer / goodTrainDuration;

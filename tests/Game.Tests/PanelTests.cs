@@ -49,12 +49,14 @@ public class PanelTests
         var (normalRarity, goodRarity) = (Rarity(normal), Rarity(good));
         Assert.True(normalRarity < 3 && goodRarity < 2);
 
+        int food = game.MeatStorage;
         var screen = Play.Do("click Train", $"drag {Play.Id(normal)} NormalSlot", "click NormalBtn",
             $"drag {Play.Id(good)} GoodSlot", "click GoodBtn", "show");
         Assert.Contains($"{good.Name} doesnt want to go to <color=lime>school</color>", screen);
         Assert.Contains(" NormalSlider [slider", screen);
         Assert.DoesNotContain(" NormalBtn", screen);
         Assert.False(normal.GetComponent<DragHandler>().enabled);
+        Assert.Equal(food - 400 - 800, game.MeatStorage);
 
         screen = Play.Do("wait 10", "show");
         Assert.Equal((normalRarity + 1, goodRarity), (Rarity(normal), Rarity(good)));
@@ -67,6 +69,13 @@ public class PanelTests
         game.gainStorage(400 - game.MeatStorage);
         Assert.Contains("Content \"Not Enough Food\"", Play.Do("click NormalBtn", "show"));
         Assert.True(normal.GetComponent<DragHandler>().enabled);
+
+        game.gainStorage(1000);
+        Play.Do("click Close", "click NormalBtn");
+        game.removePeron(normal);
+        screen = Play.Do("wait 11", "show");
+        Assert.Contains(" NormalBtn", screen);
+        Assert.DoesNotContain(" NormalSlider", screen);
     }
 
     [Fact]

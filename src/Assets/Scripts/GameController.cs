@@ -74,6 +74,11 @@ public class GameController : MonoBehaviour
         {
             return storage;
         }
+
+        set
+        {
+            storage = value;
+        }
     }
 
     public int MeatConsumption
