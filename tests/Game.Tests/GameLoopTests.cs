@@ -82,6 +82,8 @@ public class GameLoopTests
     {
         Play.NewGame();
         var game = Play.Game;
+        game.GainMultiplier1 *= 2;
+        game.gainStorage(500);
         int year = game.RealTime, food = game.MeatStorage;
         var screen = Play.Do("click HomeBtn", "wait 4", "show");
         Assert.Contains("PausePanel", screen);
@@ -93,6 +95,8 @@ public class GameLoopTests
         screen = Play.Do("click Play", "wait 2", "show");
         Assert.Contains("\"Year | 1\"", screen);
         Assert.Contains("People | <color=red>2</color>/3", screen);
+        Assert.Contains("\"Gain/Yr | 0\"", screen);
+        Assert.Equal(1, game.GainMultiplier1);
         Assert.Contains("Content \"<color=red>Goal</color>", screen);
         Assert.Equal(2, game.PeopleList.Count);
         Assert.Contains("\"Year | 3\"", Play.Do("click Close", "wait 4.1", "show"));

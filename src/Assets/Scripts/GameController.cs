@@ -313,6 +313,8 @@ public class GameController : MonoBehaviour
         generation = 0;
         storage = 5000;
         consume = 0;
+        anualGain = 0;
+        GainMultiplier = 1;
 
         PeopleList.Clear();
 
