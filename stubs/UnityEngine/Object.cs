@@ -104,6 +104,7 @@ namespace UnityEngine
         internal Transform parentTransform;
         internal List<Transform> children = new List<Transform>();
         public Vector3 position;
+        public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1, 1, 1);
 
         public Transform parent { get => parentTransform; set => SetParent(value); }

@@ -44,7 +44,7 @@ public class InventorySystem : MonoBehaviour, IHasChanged
 					go.transform.SetParent(spawnTransform,false);
 				else
 					go.transform.SetParent(transform.GetChild (i),false);
-				go.transform.position = Vector3.zero;
+				go.transform.localPosition = Vector3.zero;
 			}
 		}
 
