@@ -72,7 +72,7 @@ public class PanelTests
 
         game.gainStorage(1000);
         Play.Do("click Close", "click NormalBtn");
-        game.removePeron(normal);
+        game.removePerson(normal);
         screen = Play.Do("wait 11", "show");
         Assert.Contains(" NormalBtn", screen);
         Assert.DoesNotContain(" NormalSlider", screen);

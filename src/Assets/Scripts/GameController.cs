@@ -363,7 +363,7 @@ public class GameController : MonoBehaviour
                     Person p = PeopleList[UnityEngine.Random.Range(0, PeopleList.Count)];
                     showPopup(p.Name + " <color=red>died</color>" + " beacause of hunger");
 
-                    removePeron(p);
+                    removePerson(p);
                 }
             }
 
@@ -503,7 +503,7 @@ public class GameController : MonoBehaviour
         updatePopulation();
     }
 
-    public void removePeron(Person ppl)
+    public void removePerson(Person ppl)
     {
         currentPeopleCount--;
         PeopleList.RemoveAt(PeopleList.IndexOf(ppl));
@@ -532,7 +532,7 @@ public class GameController : MonoBehaviour
             ppl.init(mother, father, spawnSex);
             PeopleList.Add(ppl);
 
-            inventory.PushPeron(someone, spawnTransform);
+            inventory.PushPerson(someone, spawnTransform);
 
             currentPeopleCount++;
 

@@ -68,7 +68,7 @@ public class HuntPanel : MonoBehaviour
                     if (s.item.GetComponent<Person>().AgeLevel == AgeLevel.small)
                     {
                         GameController.Instance.showPopup("Too young to hunt !", string.Empty);
-                        GameController.Instance.Inventory.PushPeron(s.item, null);
+                        GameController.Instance.Inventory.PushPerson(s.item, null);
                     }
                     sliders[slots.IndexOf(s)].fillAmount += (Time.deltaTime / huntDuration) * Constants.GAME_SPEED;
                     if (sliders[slots.IndexOf(s)].fillAmount >= 1)
@@ -78,7 +78,7 @@ public class HuntPanel : MonoBehaviour
                         if (Random.Range(0f, 1f) < p)                         //died while hunting
                         {
                             GameController.Instance.MessageBox.addMsg(string.Empty + s.item.GetComponent<Person>().Name + "<color=red> died </color> while hunting");
-                            GameController.Instance.removePeron(s.item.GetComponent<Person>());
+                            GameController.Instance.removePerson(s.item.GetComponent<Person>());
                         }
                         else
                         {

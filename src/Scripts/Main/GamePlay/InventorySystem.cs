@@ -36,7 +36,7 @@ public class InventorySystem : MonoBehaviour, IHasChanged
 		}
 	}
 
-	public void PushPeron(GameObject go,Transform spawnTransform){
+	public void PushPerson(GameObject go,Transform spawnTransform){
 		
 		for(int i=0;i<transform.childCount;i++){
 			if(transform.GetChild(i).childCount == 0){

@@ -320,7 +320,7 @@ public class Person : MonoBehaviour
         else
         {
             GameController.Instance.MessageBox.addMsg(this.Name + " <color=red>died</color> because of too odd");
-            GameController.Instance.removePeron(this);
+            GameController.Instance.removePerson(this);
         }
     }
 
