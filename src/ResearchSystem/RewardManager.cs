@@ -9,7 +9,7 @@ public class RewardManager : MonoBehaviour
     public static RewardManager Instance;
     List<System.Action<Person>> HuntReward = new List<System.Action<Person>>();
     List<System.Action<Person>> ResearchReward = new List<System.Action<Person>>();
-    public System.Action<Person> RandomHunReward
+    public System.Action<Person> RandomHuntReward
     {
         get
         {
@@ -50,7 +50,7 @@ public class RewardManager : MonoBehaviour
 
             if (Random.Range(0f, 1f) > 0.5f)
             {
-                unlockHuntPantl();
+                unlockHuntSlot();
             }
             else
             {
@@ -86,7 +86,7 @@ public class RewardManager : MonoBehaviour
         GameController.Instance.MessageBox.addMsg(ppl.Name + " just found <color=cyan>a huge amount of  meat</color> !");
     }
 
-    public void unlockHuntPantl()
+    public void unlockHuntSlot()
     {
         GameController.Instance.MessageBox.addMsg("your unlocked a new <color=cyan>Hunt Slot</color> !");
         GameController.Instance.showPopup("Research Completed \n \n Your unlocked a new Hunt Slot !", "");

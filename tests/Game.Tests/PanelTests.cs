@@ -125,9 +125,9 @@ public class PanelTests
 
         // Reopening the panel and research unlocking slots mid-hunt leave a hunt at two seconds.
         Play.Do($"drag {Play.Id(hunter)} HuntSlot", "click Train", "click Hunt");
-        RewardManager.Instance.unlockHuntPantl();
+        RewardManager.Instance.unlockHuntSlot();
         Play.Do("click Close");
-        RewardManager.Instance.unlockHuntPantl();
+        RewardManager.Instance.unlockHuntSlot();
         Play.Do("click Close");
         var slider = GameObject.Find("HuntSlider1").GetComponent<Image>();
         float fill = slider.fillAmount;

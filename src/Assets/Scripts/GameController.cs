@@ -566,21 +566,21 @@ public class GameController : MonoBehaviour
         {
             if (UnityEngine.Random.Range(0f, 1f) > .5f)
             {
-                RewardManager.Instance.RandomHunReward(ppl);
+                RewardManager.Instance.RandomHuntReward(ppl);
             }
         }
         else if (ppl.Strength < 30f)
         {
             if (UnityEngine.Random.Range(0f, 1f) > .3f)
             {
-                RewardManager.Instance.RandomHunReward(ppl);
+                RewardManager.Instance.RandomHuntReward(ppl);
             }
         }
         else
         {
             if (UnityEngine.Random.Range(0f, 1f) > .1f)
             {
-                RewardManager.Instance.RandomHunReward(ppl);
+                RewardManager.Instance.RandomHuntReward(ppl);
             }
         }
     }
