@@ -98,7 +98,7 @@ public class RewardManager : MonoBehaviour
         GameController.Instance.MessageBox.addMsg("your people now earn meat <color=cyan> 2 times faster </color> !");
         GameController.Instance.showPopup("Research Completed \n \n Your now earn meat 2 times faster !", "");
 
-        GameController.Instance.GainMultiplier1 *= 2;
+        GameController.Instance.GainMultiplier *= 2;
     }
 
     public void increaseSexExperience()

@@ -82,7 +82,7 @@ public class GameLoopTests
     {
         Play.NewGame();
         var game = Play.Game;
-        game.GainMultiplier1 *= 2;
+        game.GainMultiplier *= 2;
         game.gainStorage(500);
         int year = game.RealTime, food = game.MeatStorage;
         var screen = Play.Do("click HomeBtn", "wait 4", "show");
@@ -96,7 +96,7 @@ public class GameLoopTests
         Assert.Contains("\"Year | 1\"", screen);
         Assert.Contains("People | <color=red>2</color>/3", screen);
         Assert.Contains("\"Gain/Yr | 0\"", screen);
-        Assert.Equal(1, game.GainMultiplier1);
+        Assert.Equal(1, game.GainMultiplier);
         Assert.Contains("Content \"<color=red>Goal</color>", screen);
         Assert.Equal(2, game.PeopleList.Count);
         Assert.Contains("\"Year | 3\"", Play.Do("click Close", "wait 4.1", "show"));

@@ -104,7 +104,7 @@ public class PanelTests
         Assert.Equal((0, new Color(1, 1, 1)), (unlocked.childCount, unlocked.GetComponent<Image>().color));
         Random.InitState(1);
         RewardManager.Instance.RandomResearchReward(StudyType.hunt);
-        Assert.Equal(2, game.GainMultiplier1);
+        Assert.Equal(2, game.GainMultiplier);
         Assert.Contains("Your people enjoy sex much better!", Play.Do("click Close", "click SexBtn", "wait 40", "show"));
 
         var other = game.PeopleList[1];

@@ -50,7 +50,7 @@ public class GameController : MonoBehaviour
     private PersonDataPanel personDataPanel;
     private MakeLovePanel makeLovePanel;
 
-    private int GainMultiplier = 1;
+    private int gainMultiplier = 1;
 
     public int RealTime
     {
@@ -145,16 +145,16 @@ public class GameController : MonoBehaviour
         }
     }
 
-    public int GainMultiplier1
+    public int GainMultiplier
     {
         get
         {
-            return GainMultiplier;
+            return gainMultiplier;
         }
 
         set
         {
-            GainMultiplier = value;
+            gainMultiplier = value;
         }
     }
 
@@ -314,7 +314,7 @@ public class GameController : MonoBehaviour
         storage = 5000;
         consume = 0;
         anualGain = 0;
-        GainMultiplier = 1;
+        gainMultiplier = 1;
 
         PeopleList.Clear();
 
@@ -551,8 +551,8 @@ public class GameController : MonoBehaviour
     public void gainStorage(int amount)
     {
         // Calculate real gain
-        storage += amount * GainMultiplier1;
-        anualGain += amount * GainMultiplier1;
+        storage += amount * GainMultiplier;
+        anualGain += amount * GainMultiplier;
     }
 
     public void getResearchResult(Person ppl, StudyType type)
