@@ -203,7 +203,7 @@ public class GameController : MonoBehaviour
         Image progressImg = GameObject.FindGameObjectWithTag("Canvas").transform.Find("LoadPanel").transform.Find("progressImg").GetComponent<Image>();
         progressImg.transform.parent.gameObject.SetActive(true);
 
-        int totalOpration = 4;
+        int totalOperation = 4;
 
         if (popupPanel == null)
         {
@@ -221,7 +221,7 @@ public class GameController : MonoBehaviour
             messageBox.init();
         }
 
-        progressImg.fillAmount += 1f / totalOpration;
+        progressImg.fillAmount += 1f / totalOperation;
         yield return new WaitForSeconds(.1f);
 
         GameObject go = GameObject.FindGameObjectWithTag("TopPanel");
@@ -254,7 +254,7 @@ public class GameController : MonoBehaviour
             goal_txt = GameObject.Find("Goal").GetComponentInChildren<Text>();
         }
 
-        progressImg.fillAmount += 1f / totalOpration;
+        progressImg.fillAmount += 1f / totalOperation;
         yield return new WaitForSeconds(.1f);
 
         if (inventory == null)
@@ -293,7 +293,7 @@ public class GameController : MonoBehaviour
         }
         huntPanel.gameObject.SetActive(true);
 
-        progressImg.fillAmount += 1f / totalOpration;
+        progressImg.fillAmount += 1f / totalOperation;
         yield return new WaitForSeconds(.1f);
 
         personDataPanel.hide();
@@ -313,7 +313,7 @@ public class GameController : MonoBehaviour
         generation = 0;
         storage = 5000;
         consume = 0;
-        anualGain = 0;
+        annualGain = 0;
         gainMultiplier = 1;
 
         PeopleList.Clear();
@@ -321,7 +321,7 @@ public class GameController : MonoBehaviour
         spawn(null, null, Sex.male);
         spawn(null, null, Sex.female);
 
-        progressImg.fillAmount += 1f / totalOpration;
+        progressImg.fillAmount += 1f / totalOperation;
 
         Destroy(progressImg.transform.parent.gameObject);
 
@@ -369,7 +369,7 @@ public class GameController : MonoBehaviour
 
             consume_txt.text = "Cost/Yr \n" + consume;
 
-            gain_txt.text = "Gain/Yr \n" + ((int)anualGain / realTime);
+            gain_txt.text = "Gain/Yr \n" + ((int)annualGain / realTime);
 
             if (storage < 2000)
             {
@@ -552,7 +552,7 @@ public class GameController : MonoBehaviour
     {
         // Calculate real gain
         storage += amount * GainMultiplier;
-        anualGain += amount * GainMultiplier;
+        annualGain += amount * GainMultiplier;
     }
 
     public void getResearchResult(Person ppl, StudyType type)
@@ -646,14 +646,14 @@ public class GameController : MonoBehaviour
 
     private int getMeatConsumeAmount()
     {
-        int cunsumeRate = 0;
+        int consumeRate = 0;
 
         foreach (var item in PeopleList)
         {
-            cunsumeRate += item.getConsumeAmount();
+            consumeRate += item.getConsumeAmount();
         }
 
-        return cunsumeRate;
+        return consumeRate;
     }
 
     public static void enablePanel(GameObject obj)
@@ -667,6 +667,6 @@ public class GameController : MonoBehaviour
     }
 
 
-    private long anualGain;
+    private long annualGain;
 
 }
