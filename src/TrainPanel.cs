@@ -84,7 +84,7 @@ public class TrainPanel : MonoBehaviour
 
     public void clickGoodBtn()
     {
-        SounManager.playButton1Sound();
+        SoundManager.playButton1Sound();
         if (checkIfCanTrain(GOOD_TRAIN_PRICE) == false)
         {
             GameController.Instance.showPopup("Not Enough Food", "");
@@ -97,7 +97,7 @@ public class TrainPanel : MonoBehaviour
 
     public void clickNormalBtn()
     {
-        SounManager.playButton1Sound();
+        SoundManager.playButton1Sound();
 
         if (checkIfCanTrain(NORMAL_TRAIN_PRICE) == false)
         {
@@ -146,7 +146,7 @@ public class TrainPanel : MonoBehaviour
         normalSlider.gameObject.SetActive(false);
         normalSlot.transform.GetChild(0).GetComponent<Person>().levelUp(1);
         GameController.Instance.MessageBox.addMsg(normalSlot.transform.GetChild(0).GetComponent<Person>().Name + " just <color=lime>graduated</color> from school !");
-        SounManager.playProgressSound();
+        SoundManager.playProgressSound();
         yield return null;
     }
     public IEnumerator startGoodTrain()
@@ -177,7 +177,7 @@ public class TrainPanel : MonoBehaviour
         goodSlider.gameObject.SetActive(false);
         goodSlot.transform.GetChild(0).GetComponent<Person>().levelUp(2);
         GameController.Instance.MessageBox.addMsg(goodSlot.transform.GetChild(0).GetComponent<Person>().Name + " just <color=lime>graduated</color> from school !");
-        SounManager.playProgressSound();
+        SoundManager.playProgressSound();
         yield return null;
     }
     #endregion

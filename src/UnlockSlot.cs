@@ -15,7 +15,7 @@ public class UnlockSlot : MonoBehaviour
 
     public void tryUnlock()
     {
-        SounManager.playButton1Sound();
+        SoundManager.playButton1Sound();
 
         if (GameController.Instance.MeatStorage < this.unlockPrice)
         {

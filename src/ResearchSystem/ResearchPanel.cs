@@ -71,7 +71,7 @@ public class ResearchPanel : MonoBehaviour
     public void studyEdu()
     {
 
-        SounManager.playButton1Sound();
+        SoundManager.playButton1Sound();
         if (checkIfCanStudy() == false)
         {
             GameController.Instance.showPopup("Too young to research !", string.Empty);
@@ -83,7 +83,7 @@ public class ResearchPanel : MonoBehaviour
     }
     public void studyHunt()
     {
-        SounManager.playButton1Sound();
+        SoundManager.playButton1Sound();
         if (checkIfCanStudy() == false)
         {
             GameController.Instance.showPopup("Too young to research !", string.Empty);
@@ -94,7 +94,7 @@ public class ResearchPanel : MonoBehaviour
     }
     public void studySex()
     {
-        SounManager.playButton1Sound();
+        SoundManager.playButton1Sound();
         if (checkIfCanStudy() == false)
         {
             GameController.Instance.showPopup("Too young to research !", string.Empty);

@@ -65,7 +65,7 @@ public class RewardManager : MonoBehaviour
             increaseSexExperience();
         }
 
-        SounManager.playProgressSound();
+        SoundManager.playProgressSound();
     }
     public void getLittleMeat(Person ppl)
     {

@@ -15,7 +15,7 @@ public class BootTests
         Assert.Contains("sound: MusicManager plays bgm (loop)", menu);
 
         var game = Play.Do("click Play", "wait 2", "show");
-        foreach (var controller in new[] { "GameController", "AssetManager", "RewardManager", "MusicManager", "SounManager" })
+        foreach (var controller in new[] { "GameController", "AssetManager", "RewardManager", "MusicManager", "SoundManager" })
             Assert.Single(game.Split('\n'), line => line.EndsWith(" " + controller));
         Assert.Contains("RealTime \"Year | 1\"", game);
         Assert.Contains("People | <color=red>2</color>/3", game);

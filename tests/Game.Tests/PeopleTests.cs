@@ -39,7 +39,7 @@ public class PeopleTests
         var empty = Play.FreeSlot();
         var screen = Play.Do($"drag {Play.Id(person)} {Play.Id(empty)}", "show");
         Assert.Same(empty.transform, person.transform.parent);
-        Assert.Contains("sound: SounManager plays Drag", screen);
+        Assert.Contains("sound: SoundManager plays Drag", screen);
 
         Play.Do($"drag {Play.Id(person)} {Play.Id(other)}");
         Assert.Same(empty.transform, person.transform.parent);
@@ -93,7 +93,7 @@ public class PeopleTests
         foreach (var message in new[] { "one", "two", "three" }) Play.Game.MessageBox.addMsg(message);
         var screen = Play.Do("wait 0.1", "show");
         Assert.Contains("Text \"two | three\"", screen);
-        Assert.Contains("sound: SounManager plays Notice", screen);
+        Assert.Contains("sound: SoundManager plays Notice", screen);
         Assert.Contains("plays ButtonClick2\n", Play.Do("click Train", "show"));
         Assert.Contains("plays ButtonClick\n", Play.Do("click Unlock", "show"));
         Assert.Contains("plays Popup\n", Play.Do("click HomeBtn", "show"));

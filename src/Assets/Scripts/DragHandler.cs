@@ -35,7 +35,7 @@ public class DragHandler : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        SounManager.playDragSound();
+        SoundManager.playDragSound();
         itemBeingDragged = null;
         GetComponent<CanvasGroup>().blocksRaycasts = true;
         transform.position = startPosition;

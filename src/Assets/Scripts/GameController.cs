@@ -437,7 +437,7 @@ public class GameController : MonoBehaviour
 
     public void processBottomButton(string name)
     {
-        SounManager.playButton2Sound();
+        SoundManager.playButton2Sound();
         switch (name)
         {
             case "Marriage":

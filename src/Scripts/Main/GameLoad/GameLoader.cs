@@ -50,7 +50,7 @@ public class GameLoader : MonoBehaviour
                     yield return AssetManager.init();
                     yield return RewardManager.init();
 					yield return MusicManager.init();
-					yield return SounManager.init();
+					yield return SoundManager.init();
                     break;
             }
         }

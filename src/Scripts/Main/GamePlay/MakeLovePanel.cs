@@ -79,7 +79,7 @@ public class MakeLovePanel : MonoBehaviour,IHasChanged
 
     public void pressedHeartbutton()
     {
-        SounManager.playHeartBtnSound();
+        SoundManager.playHeartBtnSound();
 		Slot[] slots = transform.GetComponentsInChildren<Slot> ();
 		if (!GameController.Instance.checkIfCanSpawn ()) {
             GameController.Instance.showPopup("Population Full!",string.Empty);
@@ -109,7 +109,7 @@ public class MakeLovePanel : MonoBehaviour,IHasChanged
 
 			GameController.Instance.spawn (m, f, Sex.none,childGroup.transform.GetChild(0));
             GameController.Instance.MessageBox.addMsg(m.Name+" and " + f.Name + " just <color=magenta> married </color> !");
-            SounManager.playBirthSound();
+            SoundManager.playBirthSound();
 
         }
 

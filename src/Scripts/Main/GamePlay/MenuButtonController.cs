@@ -11,7 +11,7 @@ public class MenuButtonController : MonoBehaviour {
 	}
 
 	public void loadGameScene(){
-        SounManager.playButton2Sound();
+        SoundManager.playButton2Sound();
         asyncLoad.allowSceneActivation = true;
 	}
 

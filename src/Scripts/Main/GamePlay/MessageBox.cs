@@ -34,7 +34,7 @@ public class MessageBox : MonoBehaviour {
             msgQ.Dequeue();
         }
        
-        SounManager.playNoticeSound();
+        SoundManager.playNoticeSound();
 		msgQ.Enqueue (str);
 	}
 

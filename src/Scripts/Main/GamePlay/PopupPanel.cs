@@ -9,7 +9,7 @@ public class PopupPanel : MonoBehaviour
     public Action callback;
     public void init(string btnName, string text, Action callback = null)
     {
-        SounManager.playPopupSound();
+        SoundManager.playPopupSound();
         gameObject.SetActive(true);
         if (btnName == string.Empty)
             btnName = "Close";
@@ -23,7 +23,7 @@ public class PopupPanel : MonoBehaviour
 
     public void closeBtnClicked()
     {
-        SounManager.playButton1Sound();
+        SoundManager.playButton1Sound();
         CommonAPI.resume();
         gameObject.SetActive(false);
         if (callback != null)

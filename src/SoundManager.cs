@@ -2,9 +2,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class SounManager : MonoBehaviour
+public class SoundManager : MonoBehaviour
 {
-    public static SounManager Instance;
+    public static SoundManager Instance;
     AudioClip button1;
     AudioClip button2;
     AudioClip drag;
@@ -21,15 +21,15 @@ public class SounManager : MonoBehaviour
 
         if (Instance == null)
         {
-            Debug.Log("Init SounManager");
+            Debug.Log("Init SoundManager");
             var mgr = new GameObject();
-            mgr.name = "SounManager";
-            mgr.AddComponent<SounManager>();
+            mgr.name = "SoundManager";
+            mgr.AddComponent<SoundManager>();
             mgr.AddComponent<AudioSource>();
             mgr.GetComponent<AudioSource>().loop = false;
             DontDestroyOnLoad(mgr);
 
-            Instance = mgr.GetComponent<SounManager>();
+            Instance = mgr.GetComponent<SoundManager>();
             Instance.loadAudios();
         }
 
