@@ -12,10 +12,10 @@ public class SoundManager : MonoBehaviour
     AudioClip warning;
     AudioClip popup;
     AudioClip birth;
-    AudioClip HealthBtn;
+    AudioClip heartBtn;
     AudioClip ProgressCom;
 
-    AudioSource ad;
+    AudioSource audioSource;
     public static IEnumerator init()
     {
 
@@ -39,7 +39,7 @@ public class SoundManager : MonoBehaviour
     }
     void loadAudios()
     {
-        ad = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
         button1 = Resources.Load("Music/ButtonClick") as AudioClip;
         button2 = Resources.Load("Music/ButtonClick2") as AudioClip;
         drag = Resources.Load("Music/Drag") as AudioClip;
@@ -47,64 +47,64 @@ public class SoundManager : MonoBehaviour
         warning = Resources.Load("Music/Warning") as AudioClip;
         popup = Resources.Load("Music/Popup") as AudioClip;
         birth = Resources.Load("Music/Birth") as AudioClip;
-        HealthBtn = Resources.Load("Music/HeatBtn") as AudioClip;
+        heartBtn = Resources.Load("Music/HeatBtn") as AudioClip;
         ProgressCom = Resources.Load("Music/ProgressComplete") as AudioClip;
 
 
     }
     public static void playButton1Sound()
     {
-        Instance.ad.clip = Instance.button1;
-        Instance.ad.Play();
+        Instance.audioSource.clip = Instance.button1;
+        Instance.audioSource.Play();
 
     }
 
     public static void playButton2Sound()
     {
-        Instance.ad.clip = Instance.button2;
-        Instance.ad.Play();
+        Instance.audioSource.clip = Instance.button2;
+        Instance.audioSource.Play();
 
     }
     public static void playDragSound()
     {
-        Instance.ad.clip = Instance.drag;
-        Instance.ad.Play();
+        Instance.audioSource.clip = Instance.drag;
+        Instance.audioSource.Play();
 
     }
     public static void playNoticeSound()
     {
-        Instance.ad.clip = Instance.notice;
-        Instance.ad.Play();
+        Instance.audioSource.clip = Instance.notice;
+        Instance.audioSource.Play();
 
     }
     public static void playWarningSound()
     {
-        Instance.ad.clip = Instance.warning;
-        Instance.ad.Play();
+        Instance.audioSource.clip = Instance.warning;
+        Instance.audioSource.Play();
 
     }
     public static void playPopupSound()
     {
-        Instance.ad.clip = Instance.popup;
-        Instance.ad.Play();
+        Instance.audioSource.clip = Instance.popup;
+        Instance.audioSource.Play();
 
     }
     public static void playProgressSound()
     {
-        Instance.ad.clip = Instance.ProgressCom;
-        Instance.ad.Play();
+        Instance.audioSource.clip = Instance.ProgressCom;
+        Instance.audioSource.Play();
 
     }
     public static void playHeartBtnSound()
     {
-        Instance.ad.clip = Instance.HealthBtn;
-        Instance.ad.Play();
+        Instance.audioSource.clip = Instance.heartBtn;
+        Instance.audioSource.Play();
 
     }
     public static void playBirthSound()
     {
-        Instance.ad.clip = Instance.birth;
-        Instance.ad.Play();
+        Instance.audioSource.clip = Instance.birth;
+        Instance.audioSource.Play();
 
     }
 }
