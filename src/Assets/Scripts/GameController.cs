@@ -305,8 +305,8 @@ public class GameController : MonoBehaviour
         huntPanel.hide();
         researchPanel.hide();
 
-        currentSlots = 3;
-        inventory.init(3);
+        currentSlots = Constants.START_SLOTS;
+        inventory.init(Constants.START_SLOTS);
 
         realTime = 0;
         currentPeopleCount = 0;
