@@ -12,7 +12,7 @@ public class SceneLoader : MonoBehaviour
     }
     void loadMenu()
     {
-        Application.LoadLevel(1);
+        Application.LoadLevel((int)Scenes.MenuScene);
     }
 
 

@@ -177,7 +177,7 @@ public class GameController : MonoBehaviour
 
     void OnLevelWasLoaded(int level)
     {
-        if (level == 2)
+        if (level == (int)Scenes.GameScene)
         {
             StartCoroutine(startGame());
         }
@@ -483,7 +483,7 @@ public class GameController : MonoBehaviour
     public void QuitToHome()
     {
         StopAllCoroutines();
-        Application.LoadLevel(1);
+        Application.LoadLevel((int)Scenes.MenuScene);
     }
 
     public void unlockSlot(long cost)

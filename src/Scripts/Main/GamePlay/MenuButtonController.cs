@@ -19,7 +19,7 @@ public class MenuButtonController : MonoBehaviour {
 	{
 		// The Application loads the Scene in the background as the current Scene runs.
 		// This is particularly good for creating loading screens.
-		asyncLoad = SceneManager.LoadSceneAsync (2);
+		asyncLoad = SceneManager.LoadSceneAsync ((int)Scenes.GameScene);
 		asyncLoad.allowSceneActivation = false;
 		// Wait until the asynchronous scene fully loads
 		while (!asyncLoad.isDone)
