@@ -264,7 +264,7 @@ public class Person : MonoBehaviour
 
 	}
 	public Sex GetRandomSex(){
-		return (Sex)(UnityEngine.Random.Range(0,2)==1?1:2);
+		return UnityEngine.Random.Range(0,2)==1?Sex.female:Sex.male;
 	}
 	public Rarity GetRandomRarity(){
 		float x = UnityEngine.Random.Range (0f, 1f);
