@@ -200,7 +200,7 @@ public class GameController : MonoBehaviour
     public IEnumerator startGame()
     {
 
-        Image progressImg = GameObject.FindGameObjectWithTag("Canvas").transform.Find("LoadPanel").transform.Find("progressImg").GetComponent<Image>();
+        Image progressImg = GameObject.FindGameObjectWithTag("Canvas").transform.Find("LoadPanel").Find("progressImg").GetComponent<Image>();
         progressImg.transform.parent.gameObject.SetActive(true);
 
         int totalOperation = 4;
@@ -262,7 +262,7 @@ public class GameController : MonoBehaviour
             inventory = GameObject.Find("LeftPanel").GetComponent<InventorySystem>();
         }
 
-        go = GameObject.FindGameObjectWithTag("CenterRightPanel").gameObject;
+        go = GameObject.FindGameObjectWithTag("CenterRightPanel");
         if (personDataPanel == null)
         {
             personDataPanel = go.transform.Find("PersonDataPanel").GetComponent<PersonDataPanel>();
@@ -536,7 +536,7 @@ public class GameController : MonoBehaviour
 
             currentPeopleCount++;
 
-            generation = generation > someone.GetComponent<Person>().Generation ? generation : someone.GetComponent<Person>().Generation;
+            generation = generation > ppl.Generation ? generation : ppl.Generation;
 
             generation_txt.text = "Gen. \n" + generation;
 
@@ -587,8 +587,7 @@ public class GameController : MonoBehaviour
 
     public void showGameWonPopup()
     {
-        string content = string.Empty;
-        content = "Congratualtion, You have reached your goal ! \n\n" + "Time Spent: " + CommonAPI.Round((realTime / Constants.GAME_SPEED / 60), 1) + " mins";
+        string content = "Congratualtion, You have reached your goal ! \n\n" + "Time Spent: " + CommonAPI.Round((realTime / Constants.GAME_SPEED / 60), 1) + " mins";
         showPopup(content, "Home", QuitToHome);
     }
 
@@ -641,7 +640,7 @@ public class GameController : MonoBehaviour
 
     public long getUnlockPrice()
     {
-        return (int)Mathf.Pow(2, (float)currentSlots);
+        return (int)Mathf.Pow(2, currentSlots);
     }
 
     private int getMeatConsumeAmount()

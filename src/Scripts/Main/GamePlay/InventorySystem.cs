@@ -65,14 +65,14 @@ public class InventorySystem : MonoBehaviour, IHasChanged
 	public void addSlot(bool isUnlockSlot=false){
 		if (isUnlockSlot) {
 			GameObject prefab =AssetManager.Instance.getSlotUnlock ();
-			prefab = Instantiate (prefab) as GameObject;
+			prefab = Instantiate (prefab);
 			prefab.GetComponentInChildren<UnlockSlot> ().init (GameController.Instance.getUnlockPrice());
 
 			prefab.transform.SetParent (transform, false);
 		} else {
 			GameObject prefab =AssetManager.Instance.getSlotEmpty ();
 
-			prefab = Instantiate (prefab) as GameObject;
+			prefab = Instantiate (prefab);
 			prefab.transform.SetParent (transform, false);
 
 		}

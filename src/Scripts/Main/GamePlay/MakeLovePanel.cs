@@ -29,7 +29,7 @@ public class MakeLovePanel : MonoBehaviour,IHasChanged
         {
             if (heartBtn.enabled)
             {
-                heartBtn.GetComponent<Button>().interactable = true;
+                heartBtn.interactable = true;
             }
         }
             
@@ -37,7 +37,7 @@ public class MakeLovePanel : MonoBehaviour,IHasChanged
         {
             if (heartBtn.enabled)
             {
-                heartBtn.GetComponent<Button>().interactable = false;
+                heartBtn.interactable = false;
             }
 				
         }

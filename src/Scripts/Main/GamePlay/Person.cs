@@ -327,7 +327,7 @@ public class Person : MonoBehaviour
     void updateAgeLevel(AgeLevel level)
     {
         ageLevel = level;
-        (transform.GetChild(0).GetChild(0).Find("age")).GetComponent<Image>().sprite = AssetManager.Instance.getAgeSprite(this);
+        transform.GetChild(0).GetChild(0).Find("age").GetComponent<Image>().sprite = AssetManager.Instance.getAgeSprite(this);
         GameController.Instance.MessageBox.addMsg(this.Name + "<color=lime> growed up </color>");
     }
 
